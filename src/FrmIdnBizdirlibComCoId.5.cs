@@ -1,0 +1,91 @@
+using Sunny.UI;
+using System;
+using Microsoft.Web.WebView2.Core;
+
+namespace Obsalin
+{
+    public partial class FrmIdnBizdirlibComCoId : FrmWithCallBack
+    {
+        private async void FrmIdnBizdirlibComCoId_FormClosing(object sender, EventArgs e)
+        {
+            try
+            {
+                if (Browser.WebView.CoreWebView2 != null)
+                {
+                    CoreWebView2Profile profile = Browser.WebView.CoreWebView2.Profile;
+                    await profile.ClearBrowsingDataAsync();
+
+                    var cookieManager = Browser.WebView.CoreWebView2.CookieManager;
+                    cookieManager.DeleteAllCookies();
+
+                    var result = await Browser.WebView.CoreWebView2.ExecuteScriptAsync("");
+
+                    await Browser.WebView.CoreWebView2.CallDevToolsProtocolMethodAsync("", "{}");
+
+
+                    UIMessageTip.ShowOk(ConfigTexts.Current.Successfully);
+                    await Browser.NavigateToAsync(Browser.WebView.Source.ToString());
+                }
+            }
+            catch (Exception ex)
+            {
+                AddLog(
+                    message: "" + ex.Message,
+                    title:""
+                );
+            }
+        }
+
+       
+
+
+        private async void WebView2_CoreWebView2InitializationCompleted(object sender, CoreWebView2InitializationCompletedEventArgs e)
+        {
+            try
+            {
+                Invoke(new Action(async() =>
+                {
+                    ShowLoading();
+                }));
+                
+            }
+            catch (Exception ex)
+            {
+                AddLog(
+                    message: "" + ex.Message,
+                    title:""
+                );
+            }
+        }
+
+        private async void WebView2_NavigationCompleted(object sender, CoreWebView2NavigationCompletedEventArgs e)
+        {
+            int step = 0;
+            try
+            {
+                Invoke(new Action(async () =>
+                {
+                    try
+                    {
+                        HideLoading();
+                    }
+                    catch (Exception ex1)
+                    {
+                        AddLog(
+                            message: string.Format("", step, ex1.Message),
+                            title:""
+                        );
+                    }
+                }));
+                
+            }
+            catch (Exception ex)
+            {
+                AddLog(
+                    message: string.Format("", step, ex.Message),
+                    title:""
+                );
+            }
+        }
+    }
+}

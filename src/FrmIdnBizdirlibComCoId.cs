@@ -1,0 +1,259 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Microsoft.Web.WebView2.Core;
+using WebView2.DevTools.Dom;
+using AngleSharp.Html.Dom;
+using AngleSharp.Html.Parser;
+using AngleSharp.Dom;
+using Obsalin.Models;
+using Sunny.UI;
+using System.Resources;
+using System.Linq.Expressions;
+using static System.Net.Mime.MediaTypeNames;
+using Newtonsoft.Json;
+using Mapster;
+using Newtonsoft.Json.Linq;
+using Application = System.Windows.Forms.Application;
+using System.Diagnostics;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+using AngleSharp;
+using System.Security.Policy;
+using System.CodeDom;
+using System.Security.Cryptography;
+using Obsalin;
+using System.Runtime.InteropServices.ComTypes;
+using Utility = Obsalin.Utility;
+
+namespace Obsalin
+{
+    public partial class FrmIdnBizdirlibComCoId : FrmWithCallBack
+    {
+        string GetCategoryId(string Category)
+        {
+            var Id = "";
+
+            switch (FnvStringHasher.ComputeStringHash(Category))
+            {
+                case 120428288: if (Category == Module1.SERT("", 844526266)) Id = Module1.SERT("ኴኡኸኯኮኯክኹዯኴእኲክዯድድ", 2074022588); break;
+                case 346666695: if (Category == Module1.SERT("œŰŠųšŻŤŷĲŐžųšŦŻżŵĲŗţŧŻŢſŷżŦĲŁŧŢŢžŻŷšĲœŰŠųšŻŤŷš", 2135818510)) Id = Module1.SERT("", 362903572); break;
+                case 374278468: if (Category == Module1.SERT("", 1993434936)) Id = Module1.SERT("څڐډڞڟڞڜڈ۞څڔڃڜ۞ۄۅ", 1697187565); break;
+                case 2336564742: if (Category == Module1.SERT("", 1686556033)) Id = Module1.SERT("", 648521726); break;
+                case 2534114303: if (Category == Module1.SERT("", 1703746213)) Id = Module1.SERT("", 1304915849); break;
+                case 2675303973: if (Category == Module1.SERT("", 1758478998)) Id = Module1.SERT("", 600557413); break;
+                case 2909575517: if (Category == Module1.SERT("\u2065⁆⁅⁐⁐⁋⁍⁖", 1295261728)) Id = Module1.SERT("", 1736752105); break;
+                case 3147391011: if (Category == Module1.SERT("", 1646279465)) Id = Module1.SERT("", 1775202174); break;
+                case 3733944650: if (Category == Module1.SERT("", 1844244091)) Id = Module1.SERT("", 870089911); break;
+                case 3938030119: if (Category == Module1.SERT("", 1831452498)) Id = Module1.SERT("", 479165062); break;
+            }
+
+            return Id;
+        }
+
+        public void ShowWaiting(int inSecond)
+        {
+            Invoke(new Action(() =>
+            {
+                LagiCariApa(inSecond);
+            }));
+        }
+
+        public void AddLog(string Message, string Category = "Info", bool AddToDebug = true)
+        {
+            Log?.AddData(ToolName, Message, Category, AddToDebug);
+        }
+
+        public void TranslateForm()
+        {
+            var CT = ConfigTexts.Current;
+            LblCategory.Text = CT.Category;
+            LblLimitResults.Text = CT.LimitResults;
+            LblData.Text = CT.Data;
+            LblSaveToList.Text = CT.SaveToList;
+            LblOptions.Text = CT.Options;
+            IsDebug.Text = CT.IsDebug;
+            IsLoadImages.Text = CT.IsLoadImages;
+            BtnProses.Text = CT.Start;
+            BtnContinue.Text = CT.Continue;
+            BtnExportToExcel.Text = CT.ExportToExcel;
+            BtnOtherOptions.Text = CT.OtherOptions;
+            BtnActions.Text = CT.Actions;
+            MnClearCache.Text = CT.ClearCache;
+            MnTest.Text = CT.Test;
+
+            TabProcess.Text = CT.Process;
+            TabResult.Text = CT.Results;
+            TabLogs.Text = CT.Logs;
+
+            Log?.Translate();
+            Result?.Translate();
+        }
+
+        public async void ScrollAndNextPage()
+        {
+            await Web.ExecuteScriptAsync(
+                 "window.scrollTo({top: document.body.scrollHeight, behavior: 'smooth'});");
+
+            await Task.Delay(1000);
+
+            if (Web.CanGoForward)
+                Web.GoForward();
+        }
+
+        public async Task GetList()
+        {
+            BtnProses.Enabled = false;
+
+            var Key = Keyword.Text;
+            var Cat = GetCategoryId(Category.Text);
+            Activate();
+
+            var IsClosed = true;
+
+            try
+            {
+                var URL = $"https://www.bizdirlib.com/co.id";
+                if (Web.Source.ToString() != URL) Web.Source = new Uri(URL);
+
+                while (true)
+                {
+                    var LimitResults = this.LimitResults.Text.ToInt();
+
+                    if (Result.DgvSource.Rows.Count >= LimitResults)
+                    {
+                        break;
+                    }
+
+                    AddLog($"Getting url list from {Web.Source}");
+
+                    if (IsClosed)
+                    {
+                        if(LimitResults > 1) LagiCariApa(10);
+                        IsClosed = false;
+                    }
+                    else
+                    {
+                        if (LimitResults > 1) LagiCariApa(2);
+                    }
+
+                    string source = await Web.GetSource();
+
+                    Console.WriteLine(Web.Source.ToString());
+
+                    var d = new HtmlParser().ParseDocument(source);
+
+                    var Data =
+                        d.QuerySelectorAll("#new_business_listing > a").ToList();
+
+                    if (Data.Any())
+                    {
+                        Data = Data.DistinctBy(x => x.GetAttribute("href")).ToList();
+                        foreach (var Info in Data)
+                        {
+                            var Name = Info.QuerySelector("h2 > strong").TextContent;
+                            var Detail = Info.GetAttribute("href").ToString();
+
+                            Console.WriteLine($"Getting company {Name}");
+
+                            if (Result.CariAt(0, myDataGridView.fLongUrl, Detail) == -1)
+                            {
+                                Result.AddAt(0, Name, "", "", Detail);
+                            }
+
+                            if (Result.DgvSource.Rows.Count >= LimitResults) break;
+                        }
+                    }
+
+
+                    if (Result.DgvSource.Rows.Count >= LimitResults)
+                    {
+                        AddLog($"Got as much {Result.DgvSource.Rows.Count}.");
+                        break;
+                    }
+
+                    SintingPinggir(Key);
+                    ScrollAndNextPage();
+                }
+            }
+            catch (Exception Ex)
+            {
+                AddLog(Ex.Message, "Error");
+            }
+            finally
+            {
+                MnReCaptchaTimer.Enabled = MnGScrapeListBaru.Enabled = BtnProses.Enabled = true;
+                Result.CountState();
+            }
+        }
+
+        public async void GetDetail()
+        {
+            var Rows = Result.SelectedRows(true);
+            BtnProses.Enabled = false;
+            AddLog("Getting details.");
+
+            var Url = $"https://id.jobstreet.co.id/id/profile";
+
+            if (Web.Source.ToString() != Url) Web.Source = new Uri(Url);
+
+
+            foreach (DataGridViewRow Row in Rows)
+            {
+                var i = Row.Index;
+                var json = Module1.SERT(Result.DgvSource.Rows[i].Cells[myDataGridView.renmenmanu].Value,
+                    Module1.KEY1);
+                AddLog($"Getting detail of ({i + 1}/{Rows.Count}) {json}");
+                while (true)
+                {
+                    if (json.StartsWith("http"))
+                    {
+                        break;
+                    }
+
+                    ShowWaiting(15);
+                    if (WebMessage.IndexOf("Jobstreet:") != -1)
+                    {
+                        var HowMany = WebMessage.Split('~');
+                        ShowWaiting(HowMany[2].ToInt());
+                        WebMessage = "";
+                    }
+
+                    var doc = new HtmlParser().ParseDocument((string)json);
+                    var Detail = doc.QuerySelectorAll(
+                        "div.jobsearch-SerpJobCard div.slider_container, div.jobsearch-SerpJobCard div.job-tile-info");
+                    if (Detail?.Length > 0)
+                    {
+                        break;
+                    }
+
+                    json = Module1.SERT(
+                        Result.DgvSource.Rows[i].Cells[myDataGridView.renmenmanu].Value,
+                        Module1.KEY1);
+                }
+
+                string DetailSource = Module1.SERT(Result.DgvSource.Rows[i].Cells[myDataGridView.renmenmanu].Value,
+                    Module1.KEY1);
+
+
+                var Doc = new HtmlParser().ParseDocument(DetailSource);
+                var HowManyPages = Doc.QuerySelector("span.count").TextContent;
+                AddLog(HowManyPages);
+                Console.WriteLine(HowManyPages);
+            }
+
+            MnReCaptchaTimer.Enabled = MnGScrapeListBaru.Enabled = BtnProses.Enabled = true;
+            Result.CountState();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+
+            base.Dispose(disposing);
+        }
+    }
+}

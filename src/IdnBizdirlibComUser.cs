@@ -1,0 +1,10 @@
+/*
+ * Wraps a directory user record in a single property named data.
+ */
+namespace Obsalin
+{
+    public class IdnBizdirlibComUser
+    {
+        public IdnBizdirlibComUserData data { get; set; }   
+    }
+}
