@@ -1,5 +1,4 @@
 using Obsalin;
-using Serenity;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Microsoft.CSharp.RuntimeBinder;

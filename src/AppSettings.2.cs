@@ -2,7 +2,7 @@ using System.Diagnostics;
 
 namespace Obsalin;
 
-public class AppSettings
+public partial class AppSettings
 {
 	[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 	private string phoneFormat;
@@ -182,21 +182,5 @@ public class AppSettings
 		{
 			this.filterUrls = value;
 		}
-	}
-
-	public AppSettings()
-	{
-		this.Username = "";
-		this.Password = "";
-		this.PhoneFormat = Module1.SERT("", 1411413005);
-		this.FilterPhoneInitial = Module1.SERT("", 1048671815);
-		this.IsSaveOnlyHasPhone = false;
-		this.IntervalListMin = 1;
-		this.IntervalListMax = 5;
-		this.IntervalNextPageMin = 1;
-		this.IntervalNextPageMax = 5;
-		this.IntervalDetailMin = 1;
-		this.IntervalDetailMax = 5;
-		this.FilterUrls = Module1.SERT("", 503034632);
 	}
 }

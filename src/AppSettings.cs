@@ -1,6 +1,6 @@
 namespace Obsalin
 {
-    public class AppSettings
+    public partial class AppSettings
     {
         public AppSettings()
         {
@@ -17,17 +17,5 @@ namespace Obsalin
             IntervalDetailMax = 5;
             FilterUrls = global::Module1.SERT("", 932120660);
         }
-        public string PhoneFormat { get; set; }
-        public string FilterPhoneInitial { get; set; }
-        public string Username { get; set; }
-        public string Password { get; set; }
-        public bool IsSaveOnlyHasPhone { get; set; }
-        public int IntervalListMin { get; set; }
-        public int IntervalListMax { get; set; }
-        public int IntervalNextPageMin { get; set; }
-        public int IntervalNextPageMax { get; set; }
-        public int IntervalDetailMin { get; set; }
-        public int IntervalDetailMax { get; set; }
-        public string FilterUrls { get; set; }
     }
 }

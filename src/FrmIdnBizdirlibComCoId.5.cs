@@ -30,8 +30,8 @@ namespace Obsalin
             catch (Exception ex)
             {
                 AddLog(
-                    message: "" + ex.Message,
-                    title:""
+                    Message: "" + ex.Message,
+                    Category:""
                 );
             }
         }
@@ -52,8 +52,8 @@ namespace Obsalin
             catch (Exception ex)
             {
                 AddLog(
-                    message: "" + ex.Message,
-                    title:""
+                    Message: "" + ex.Message,
+                    Category:""
                 );
             }
         }
@@ -72,8 +72,8 @@ namespace Obsalin
                     catch (Exception ex1)
                     {
                         AddLog(
-                            message: string.Format("", step, ex1.Message),
-                            title:""
+                            Message: string.Format("", step, ex1.Message),
+                            Category:""
                         );
                     }
                 }));
@@ -82,8 +82,8 @@ namespace Obsalin
             catch (Exception ex)
             {
                 AddLog(
-                    message: string.Format("", step, ex.Message),
-                    title:""
+                    Message: string.Format("", step, ex.Message),
+                    Category:""
                 );
             }
         }

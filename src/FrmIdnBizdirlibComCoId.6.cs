@@ -69,7 +69,7 @@ namespace Obsalin
             }
         }
 
-        async void Start()
+        public async void Start()
         {
             int stage = 0;
             try

@@ -6,7 +6,6 @@ using WebView2.DevTools.Dom;
 using AngleSharp.Html.Dom;
 using AngleSharp.Html.Parser;
 using AngleSharp.Dom;
-using Obsalin.Models;
 using Sunny.UI;
 using System.Resources;
 using System.Linq.Expressions;

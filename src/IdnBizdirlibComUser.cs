@@ -3,7 +3,7 @@
  */
 namespace Obsalin
 {
-    public class IdnBizdirlibComUser
+    public partial class IdnBizdirlibComUser
     {
         public IdnBizdirlibComUserData data { get; set; }   
     }

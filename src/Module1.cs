@@ -3,6 +3,17 @@ using System.Text;
 
 internal class Module1
 {
+    public const int KEY1 = 0;
+
+    /// <summary>
+    /// Takes the plug-in's hidden strings and grid cell values; nothing here decodes them, so the
+    /// text comes back as it was given.
+    /// </summary>
+    public static string SERT(object value, int key)
+    {
+        return global::System.Convert.ToString(value);
+    }
+
     public static string XorDecrypt(string e, int f)
     {
         // Only calls from this same assembly get decoded text; calls from any other assembly get
