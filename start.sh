@@ -8,5 +8,4 @@ coproc SITE { exec python3 stubs/site/server.py 0; }
 read -r _ _ PORT <&"${SITE[0]}"
 trap 'kill $SITE_PID 2>/dev/null' EXIT
 export WEBVIEW2_ADDITIONAL_BROWSER_ARGUMENTS="\"--host-resolver-rules=MAP www.bizdirlib.com:443 127.0.0.1:$PORT\" --ignore-certificate-errors"
-export MONO_IOMAP=all
 mono examples/Host/bin/Debug/net48/Host.exe

@@ -316,12 +316,22 @@ namespace Microsoft.Web.WebView2.WinForms
                 Post(() => CoreWebView2InitializationCompleted?.Invoke(this, new CoreWebView2InitializationCompletedEventArgs(error)));
                 throw;
             }
-            CoreWebView2.LoadCompleted += () => Post(() => NavigationCompleted?.Invoke(this, new CoreWebView2NavigationCompletedEventArgs()));
+            CoreWebView2.LoadCompleted += () => Post(() =>
+            {
+                Invalidate();
+                NavigationCompleted?.Invoke(this, new CoreWebView2NavigationCompletedEventArgs());
+            });
             Post(() => CoreWebView2InitializationCompleted?.Invoke(this, new CoreWebView2InitializationCompletedEventArgs(null)));
             if (source != null) CoreWebView2.Navigate(source.AbsoluteUri);
         }
 
         public Task<string> ExecuteScriptAsync(string script) => CoreWebView2.ExecuteScriptAsync(script);
+
+        /// <summary>Chromium runs headless, so the control shows only the address of its page.</summary>
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            TextRenderer.DrawText(e.Graphics, "Headless browser: " + Source, Font, new System.Drawing.Point(8, 8), ForeColor);
+        }
 
         void Post(Action action)
         {
