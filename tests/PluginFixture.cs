@@ -34,7 +34,6 @@ namespace Obsalin.Tests
             var shown = new ManualResetEventSlim();
             ui = new Thread(() =>
             {
-                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
                 Plugin = new AppPlugin(new Account { Code = "test", Id = 7 }, new Form());
                 Plugin.PluginForm().Shown += (s, e) => shown.Set();
                 Plugin.Start();

@@ -36,7 +36,7 @@ namespace Microsoft.Web.WebView2.Core
         {
             var connection = new DevToolsConnection();
             await connection.socket.ConnectAsync(new Uri(url), CancellationToken.None).ConfigureAwait(false);
-            Task.Run(connection.ReceiveLoop);
+            _ = Task.Run(connection.ReceiveLoop);
             return connection;
         }
 
@@ -165,7 +165,7 @@ namespace Microsoft.Web.WebView2.Core
 
         public void Navigate(string uri)
         {
-            Cdp.SendAsync("Page.navigate", new JObject { ["url"] = uri });
+            _ = Cdp.SendAsync("Page.navigate", new JObject { ["url"] = uri });
         }
 
         public bool CanGoForward
@@ -181,12 +181,12 @@ namespace Microsoft.Web.WebView2.Core
         {
             var history = Cdp.SendAsync("Page.getNavigationHistory").Result;
             var next = history["entries"].ElementAtOrDefault((int)history["currentIndex"] + 1);
-            if (next != null) Cdp.SendAsync("Page.navigateToHistoryEntry", new JObject { ["entryId"] = next["id"] });
+            if (next != null) _ = Cdp.SendAsync("Page.navigateToHistoryEntry", new JObject { ["entryId"] = next["id"] });
         }
 
         public void Stop()
         {
-            Cdp.SendAsync("Page.stopLoading");
+            _ = Cdp.SendAsync("Page.stopLoading");
         }
 
         /// <summary>The script's result as JSON text; "null" when it is undefined, throws or its page went away.</summary>
@@ -255,7 +255,7 @@ namespace Microsoft.Web.WebView2.Core
 
         public void DeleteAllCookies()
         {
-            core.Cdp.SendAsync("Network.clearBrowserCookies");
+            _ = core.Cdp.SendAsync("Network.clearBrowserCookies");
         }
     }
 
