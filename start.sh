@@ -3,7 +3,7 @@
 # Where there is no display: xvfb-run -a ./start.sh
 set -e
 cd "$(dirname "$0")"
-dotnet build -v q -nologo examples/Host/Host.csproj >/dev/null
+dotnet build -v q -nologo examples/Host/Host.csproj
 coproc SITE { exec python3 stubs/site/server.py 0; }
 read -r _ _ PORT <&"${SITE[0]}"
 trap 'kill $SITE_PID 2>/dev/null' EXIT
