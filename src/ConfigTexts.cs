@@ -39,6 +39,7 @@ namespace Obsalin
         public string Seconds { get; set; } = "seconds";
         public string FilterBlockedUrls { get; set; } = "Blocked URLs (comma separated)";
         public string ResetDefault { get; set; } = "Reset to default";
+        public string SettingsNotSaved { get; set; } = "The settings were not saved: {0}";
         public string PhoneInitial { get; set; } = "phone initials";
         public string Waiting { get; set; } = "Waiting {0} seconds...";
         public string Loading { get; set; } = "Loading...";

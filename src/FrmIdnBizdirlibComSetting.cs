@@ -123,15 +123,16 @@ namespace Obsalin
                     FilterUrls.Text = StringHelper.Left(FilterUrls.Text, FilterUrls.Text.Length - 1);
                 }
                 num = 3;
+                var intervals = new[] { IntervalListMin, IntervalListMax, IntervalNextPageMin, IntervalNextPageMax, IntervalDetailMin, IntervalDetailMax }.Select(x => Convert.ToInt32(x.Text)).ToArray();
                 Session.Cfg.Username = Username.Text;
                 Session.Cfg.Password = Password.Text.EncryptRSA(Module1.SERT("", 495668351));
                 Session.Cfg.IsSaveOnlyHasPhone = IsSaveOnlyHasPhone.Checked;
-                Session.Cfg.IntervalListMin = Convert.ToInt32(IntervalListMin.Text);
-                Session.Cfg.IntervalListMax = Convert.ToInt32(IntervalListMax.Text);
-                Session.Cfg.IntervalNextPageMin = Convert.ToInt32(IntervalNextPageMin.Text);
-                Session.Cfg.IntervalNextPageMax = Convert.ToInt32(IntervalNextPageMax.Text);
-                Session.Cfg.IntervalDetailMin = Convert.ToInt32(IntervalDetailMin.Text);
-                Session.Cfg.IntervalDetailMax = Convert.ToInt32(IntervalDetailMax.Text);
+                Session.Cfg.IntervalListMin = intervals[0];
+                Session.Cfg.IntervalListMax = intervals[1];
+                Session.Cfg.IntervalNextPageMin = intervals[2];
+                Session.Cfg.IntervalNextPageMax = intervals[3];
+                Session.Cfg.IntervalDetailMin = intervals[4];
+                Session.Cfg.IntervalDetailMax = intervals[5];
                 Session.Cfg.FilterUrls = FilterUrls.Text;
                 Session.LastUpdate = DateTime.Now;
             }
@@ -139,6 +140,8 @@ namespace Obsalin
             {
                 var debug = String.Format(Module1.SERT("", 909096411), num, ex.Message);
                 App.Debug(debug, Module1.SERT("灺灝灕灜", 5992499));
+                ShowWarningDialog(string.Format(ConfigTexts.Current.SettingsNotSaved, ex.Message), false);
+                DialogResult = DialogResult.Cancel;
             }
         }
 

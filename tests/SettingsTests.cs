@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using Obsalin;
 using Sunny.UI;
@@ -14,18 +15,29 @@ namespace Obsalin.Tests
 
         public SettingsTests(PluginFixture fixture) { p = fixture; }
 
-        /// <summary>Shows the dialog for a fresh session, fills it, presses OK and returns the session.</summary>
-        AppSession Submit(Action<FrmIdnBizdirlibComSetting> fill)
+        /// <summary>
+        /// Shows the dialog for a fresh session, fills it, presses OK and returns the session.
+        /// Where the values can't be stored, the warning must be shown (and is closed here).
+        /// </summary>
+        AppSession Submit(Action<FrmIdnBizdirlibComSetting> fill, bool stored = true)
         {
             var session = new AppSession("code", "name", new AppSettings());
             p.Ui(() =>
             {
                 using (var form = new FrmIdnBizdirlibComSetting(session))
+                using (var closer = new Timer { Interval = 200 })
                 {
+                    var warned = false;
+                    closer.Tick += (s, e) =>
+                    {
+                        foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) { warned = true; box.Close(); }
+                    };
+                    closer.Start();
                     form.Show();
                     fill(form);
                     PluginFixture.Field<Button>(form, "btnOK").PerformClick();
-                    Assert.True(form.IsOK);
+                    Assert.Equal(stored, form.IsOK);
+                    Assert.NotEqual(stored, warned);
                 }
             });
             return session;
@@ -63,17 +75,16 @@ namespace Obsalin.Tests
         }
 
         [Fact]
-        public void A_field_that_is_no_number_keeps_the_later_fields_from_being_stored()
+        public void A_field_that_is_no_number_stores_nothing_and_warns()
         {
             var session = Submit(f =>
             {
+                Field<UITextBox>(f, "Username").Text = "owner";
                 Field<UITextBox>(f, "IntervalListMin").Text = "2";
                 Field<UITextBox>(f, "IntervalDetailMin").Text = "soon";
-                Field<UITextBox>(f, "FilterUrls").Text = "*.css";
-            });
-            Assert.Equal(2, session.Cfg.IntervalListMin);
-            Assert.Equal(1, session.Cfg.IntervalDetailMin);
-            Assert.Equal("", session.Cfg.FilterUrls);
+            }, stored: false);
+            Assert.Equal("", session.Cfg.Username);
+            Assert.Equal(1, session.Cfg.IntervalListMin);
         }
 
         [Fact]

@@ -48,7 +48,7 @@ namespace Sunny.UI
         protected Button btnOK = new Button { Name = "btnOK", Text = "OK", Anchor = AnchorStyles.Bottom | AnchorStyles.Right };
         protected Button btnCancel = new Button { Name = "btnCancel", Text = "Cancel", Anchor = AnchorStyles.Bottom | AnchorStyles.Right };
 
-        public bool IsOK { get; private set; }
+        public bool IsOK => DialogResult == DialogResult.OK;
 
         public UIEditForm()
         {
@@ -56,8 +56,8 @@ namespace Sunny.UI
             var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 36, FlowDirection = FlowDirection.RightToLeft };
             buttons.Controls.AddRange(new Control[] { btnCancel, btnOK });
             Controls.Add(buttons);
-            btnOK.Click += (s, e) => { IsOK = true; DialogResult = DialogResult.OK; };
-            btnCancel.Click += (s, e) => { IsOK = false; DialogResult = DialogResult.Cancel; };
+            btnOK.Click += (s, e) => DialogResult = DialogResult.OK;
+            btnCancel.Click += (s, e) => DialogResult = DialogResult.Cancel;
             AcceptButton = btnOK;
             CancelButton = btnCancel;
         }
