@@ -53,7 +53,7 @@ namespace Obsalin
                         var headerText = await linkElements[0].EvaluateFunctionAsync<string>("function(element){ return element.querySelector('*').innerText.trim(); }", linkElements[0]);
                         if (headerText != Session.Category)
                         {
-                            Session.SearchKeyword = Session.SearchKeyword;
+                            Session.SearchKeyword = headerText;
                             hrefText = labelText;
                         }
                     }
@@ -79,6 +79,7 @@ namespace Obsalin
                     {
                         AddLog("Search Results Not Found", global::Module1.SERT("渇渠渨渡", 793734734), true);
                         StopScrape();
+                        return;
                     }
 
                     index = 4;
@@ -102,7 +103,7 @@ namespace Obsalin
                         }
 
                         index = 7;
-                        if (!string.IsNullOrEmpty(Name))
+                        if (itemElements.Length > 0 && !string.IsNullOrEmpty(dataList.Name) && !string.IsNullOrEmpty(dataList.Url))
                         {
                             index = 8;
                             var extId = dataList.Url.Split(global::Module1.SERT("\uDF88", 2142363557), StringSplitOptions.None).Last();
@@ -154,7 +155,6 @@ namespace Obsalin
 
                     index = 17;
                     Session.Page += 1;
-                    await mappedElements[0].EvaluateFunctionAsync("function (element){ element.click(); }");
 
                     var attempt = new RandomGenerator().RandomNumber(Session.Cfg.IntervalNextPageMin, Session.Cfg.IntervalNextPageMax);
                     await Task.Delay(attempt * 1000);
