@@ -112,7 +112,7 @@ namespace Obsalin
 
             try
             {
-                var URL = $"https://www.bizdirlib.com/co.id";
+                var URL = $"https://www.bizdirlib.com/co.id/{Cat}";
                 if (Web.Source.ToString() != URL) Web.Source = new Uri(URL);
 
                 while (true)
@@ -236,7 +236,7 @@ namespace Obsalin
 
 
                 var Doc = new HtmlParser().ParseDocument(DetailSource);
-                var HowManyPages = Doc.QuerySelector("span.count").TextContent;
+                var HowManyPages = Doc.QuerySelector("span.count")?.TextContent;
                 AddLog(HowManyPages);
                 Console.WriteLine(HowManyPages);
             }
