@@ -96,6 +96,7 @@ namespace Obsalin
 
                         var bodyText = App.ProsesCode(ToolId, "9DenDifSZnh81aSA+g+LMFzX2eRGU9EeEqWoPCv18NtvyKbud7+l6XPD0mF/uXpl");
                         var itemElements = await bodyElement.XPathAsync(bodyText);
+                        dataList = new DataList();
                         if (itemElements.Length > 0)
                         {
                             dataList.Name = await itemElements[0].EvaluateFunctionAsync<string>("function (element){ return element.querySelector('a.name').innerText; }", itemElements[0]);
@@ -103,7 +104,7 @@ namespace Obsalin
                         }
 
                         index = 7;
-                        if (itemElements.Length > 0 && !string.IsNullOrEmpty(dataList.Name) && !string.IsNullOrEmpty(dataList.Url))
+                        if (!string.IsNullOrEmpty(dataList.Name) && !string.IsNullOrEmpty(dataList.Url))
                         {
                             index = 8;
                             var extId = dataList.Url.Split(global::Module1.SERT("\uDF88", 2142363557), StringSplitOptions.None).Last();
