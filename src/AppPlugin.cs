@@ -1,7 +1,4 @@
-using Obsalin;
 using System.Threading.Tasks;
-using System.Windows.Forms;
-using Microsoft.CSharp.RuntimeBinder;
 
 namespace Obsalin
 {

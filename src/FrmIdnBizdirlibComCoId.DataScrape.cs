@@ -1,13 +1,8 @@
 using Obsalin.Model;
-using Newtonsoft.Json;
 using Sunny.UI;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using System.Windows.Forms;
-using WebView2.DevTools.Dom;
-using Mapster;
-using WebView2.DevTools.Dom;
 
 namespace Obsalin
 {

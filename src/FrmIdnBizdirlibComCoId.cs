@@ -1,29 +1,8 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
-using Microsoft.Web.WebView2.Core;
-using WebView2.DevTools.Dom;
-using AngleSharp.Html.Dom;
 using AngleSharp.Html.Parser;
-using AngleSharp.Dom;
-using Sunny.UI;
-using System.Resources;
-using System.Linq.Expressions;
-using static System.Net.Mime.MediaTypeNames;
-using Newtonsoft.Json;
-using Mapster;
-using Newtonsoft.Json.Linq;
-using Application = System.Windows.Forms.Application;
-using System.Diagnostics;
-using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
-using AngleSharp;
-using System.Security.Policy;
-using System.CodeDom;
-using System.Security.Cryptography;
-using Obsalin;
-using System.Runtime.InteropServices.ComTypes;
-using Utility = Obsalin.Utility;
 
 namespace Obsalin
 {

@@ -1,8 +1,3 @@
-using Microsoft.Web.WebView2.Core;
-using Mapster;
-using Microsoft.Web.WebView2.WinForms;
-using AngleSharp.Html.Parser;
-
 namespace Obsalin
 {
     /// <summary>
