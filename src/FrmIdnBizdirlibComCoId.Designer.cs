@@ -39,7 +39,7 @@ namespace Obsalin
         }
 
         /// <summary>Keeps the keyword that the list is searched for.</summary>
-        public void SintingPinggir(string keyword)
+        public void SetSearchKeyword(string keyword)
         {
             Session.SearchKeyword = keyword;
         }

@@ -33,7 +33,7 @@ namespace Obsalin
         {
             Invoke(new Action(() =>
             {
-                LagiCariApa(inSecond);
+                ShowWaitingStatus(inSecond);
             }));
         }
 
@@ -107,12 +107,12 @@ namespace Obsalin
 
                     if (IsClosed)
                     {
-                        if(LimitResults > 1) LagiCariApa(10);
+                        if(LimitResults > 1) ShowWaitingStatus(10);
                         IsClosed = false;
                     }
                     else
                     {
-                        if (LimitResults > 1) LagiCariApa(2);
+                        if (LimitResults > 1) ShowWaitingStatus(2);
                     }
 
                     string source = await Web.GetSource();
@@ -150,7 +150,7 @@ namespace Obsalin
                         break;
                     }
 
-                    SintingPinggir(Key);
+                    SetSearchKeyword(Key);
                     ScrollAndNextPage();
                 }
             }
@@ -179,7 +179,7 @@ namespace Obsalin
             foreach (DataGridViewRow Row in Rows)
             {
                 var i = Row.Index;
-                var json = Module1.SERT(Result.DgvSource.Rows[i].Cells[myDataGridView.renmenmanu].Value,
+                var json = Module1.SERT(Result.DgvSource.Rows[i].Cells[myDataGridView.fDetail].Value,
                     Module1.KEY1);
                 AddLog($"Getting detail of ({i + 1}/{Rows.Count}) {json}");
                 while (true)
@@ -206,11 +206,11 @@ namespace Obsalin
                     }
 
                     json = Module1.SERT(
-                        Result.DgvSource.Rows[i].Cells[myDataGridView.renmenmanu].Value,
+                        Result.DgvSource.Rows[i].Cells[myDataGridView.fDetail].Value,
                         Module1.KEY1);
                 }
 
-                string DetailSource = Module1.SERT(Result.DgvSource.Rows[i].Cells[myDataGridView.renmenmanu].Value,
+                string DetailSource = Module1.SERT(Result.DgvSource.Rows[i].Cells[myDataGridView.fDetail].Value,
                     Module1.KEY1);
 
 

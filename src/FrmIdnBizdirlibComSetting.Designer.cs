@@ -63,7 +63,7 @@ namespace Obsalin
 
             Name = "FrmIdnBizdirlibComSetting";
             ClientSize = new Size(520, 420);
-            Load += FrmInstagramSetting_Load;
+            Load += FrmIdnBizdirlibComSetting_Load;
             BtnReset.Click += BtnReset_Click;
             PhoneFormat.SelectedIndexChanged += PhoneFormat_SelectedIndexChanged;
             IsSaveOnlyHasPhone.CheckedChanged += IsSaveOnlyHasPhone_CheckedChanged;

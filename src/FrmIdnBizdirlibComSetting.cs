@@ -66,7 +66,7 @@ namespace Obsalin
         #endregion
 
 
-        void FrmInstagramSetting_Load(object sender, EventArgs e)
+        void FrmIdnBizdirlibComSetting_Load(object sender, EventArgs e)
         {
             SetCfg(Session.Cfg);
             SdhInit = true;

@@ -67,7 +67,7 @@ namespace Obsalin
         }
 
         /// <summary>Shows how long the process waits; the caller does the waiting.</summary>
-        public void LagiCariApa(int seconds)
+        public void ShowWaitingStatus(int seconds)
         {
             LblStatus.Text = string.Format(ConfigTexts.Current.Waiting, seconds);
         }

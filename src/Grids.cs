@@ -66,7 +66,7 @@ namespace Obsalin
     public class myDataGridView : GridView<Lead>
     {
         public const int fLongUrl = 3;
-        public const int renmenmanu = 4;
+        public const int fDetail = 4;
 
         /// <summary>The first row from startRow on whose column holds the value, or -1.</summary>
         public int CariAt(int startRow, int column, string value)
