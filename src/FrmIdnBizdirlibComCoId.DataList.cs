@@ -36,9 +36,9 @@ namespace Obsalin
                 cat = null;
                 url = null;
             }
-            catch (Exception exx)
+            catch (Exception ex)
             {
-                AddLog(string.Format("Address: 56 - 193 CoId Exc. 12193 at {0} {1}", line, exx.Message), "Execution", true);
+                AddLog(string.Format("Address: 56 - 193 CoId Exc. 12193 at {0} {1}", line, ex.Message), "Execution", true);
             }
         }
     }

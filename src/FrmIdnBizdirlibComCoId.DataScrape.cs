@@ -152,8 +152,8 @@ namespace Obsalin
                     index = 17;
                     Session.Page += 1;
 
-                    var attempt = new RandomGenerator().RandomNumber(Session.Cfg.IntervalNextPageMin, Session.Cfg.IntervalNextPageMax);
-                    await Task.Delay(attempt * 1000);
+                    var delay = new RandomGenerator().RandomNumber(Session.Cfg.IntervalNextPageMin, Session.Cfg.IntervalNextPageMax);
+                    await Task.Delay(delay * 1000);
                 }
 
                 AddLog(BaseConfig<ConfigTexts>.Current.ReachedLimitList, "Completed", true);

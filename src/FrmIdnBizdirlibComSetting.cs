@@ -88,12 +88,12 @@ namespace Obsalin
 
         private void btnOK_Click(object sender, EventArgs e)
         {
-            int num = 0;
+            int step = 0;
             try
             {
                 Session.Cfg.PhoneFormat = PhoneFormat.Text;
                 Session.Cfg.FilterPhoneInitial = FilterPhoneInitial.Text;
-                num = 2;
+                step = 2;
                 if (IntervalListMin.Text == Module1.SERT("쪔", 1578683044))
                 {
                     IntervalListMin.Text = Module1.SERT("箽", 297368460);
@@ -122,7 +122,7 @@ namespace Obsalin
                 {
                     FilterUrls.Text = StringHelper.Left(FilterUrls.Text, FilterUrls.Text.Length - 1);
                 }
-                num = 3;
+                step = 3;
                 var intervals = new[] { IntervalListMin, IntervalListMax, IntervalNextPageMin, IntervalNextPageMax, IntervalDetailMin, IntervalDetailMax }.Select(x => Convert.ToInt32(x.Text)).ToArray();
                 Session.Cfg.Username = Username.Text;
                 Session.Cfg.Password = Password.Text.EncryptRSA(Module1.SERT("", 495668351));
@@ -138,7 +138,7 @@ namespace Obsalin
             }
             catch (Exception ex)
             {
-                var debug = String.Format(Module1.SERT("", 909096411), num, ex.Message);
+                var debug = String.Format(Module1.SERT("", 909096411), step, ex.Message);
                 App.Debug(debug, Module1.SERT("灺灝灕灜", 5992499));
                 ShowWarningDialog(string.Format(ConfigTexts.Current.SettingsNotSaved, ex.Message), false);
                 DialogResult = DialogResult.Cancel;
