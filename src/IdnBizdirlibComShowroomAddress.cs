@@ -10,7 +10,7 @@ namespace Obsalin
     public class IdnBizdirlibComShowroomAddress
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private String qq;
+        private String _pincode;
 
         /// <summary>
         /// Kept as a string so leading zeros survive; "012345" would become 12345 as a number.
@@ -19,85 +19,85 @@ namespace Obsalin
         {
             get
             {
-                return qq;
+                return _pincode;
             }
             set
             {
-                qq = value;
+                _pincode = value;
             }
         }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private String qr;
+        private String _addressLine1;
 
         public String addressLine1
         {
             get
             {
-                return qr;
+                return _addressLine1;
             }
             set
             {
-                qr = value;
+                _addressLine1 = value;
             }
         }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private String qs;
+        private String _addressLine2;
 
         public String addressLine2
         {
             get
             {
-                return qs;
+                return _addressLine2;
             }
             set
             {
-                qs = value;
+                _addressLine2 = value;
             }
         }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private String qt;
+        private String _locality;
 
         public String locality
         {
             get
             {
-                return qt;
+                return _locality;
             }
             set
             {
-                qt = value;
+                _locality = value;
             }
         }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private String qu;
+        private String _city;
 
         public String City
         {
             get
             {
-                return qu;
+                return _city;
             }
             set
             {
-                qu = value;
+                _city = value;
             }
         }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private String qv;
+        private String _state;
 
         public String state
         {
             get
             {
-                return qv;
+                return _state;
             }
             set
             {
-                qv = value;
+                _state = value;
             }
         }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private String qw;
+        private String _latitude;
 
         /// <summary>
         /// Coordinates stay as text. Parse them with the invariant culture, since "12.5" read under
@@ -107,25 +107,25 @@ namespace Obsalin
         {
             get
             {
-                return qw;
+                return _latitude;
             }
             set
             {
-                qw = value;
+                _latitude = value;
             }
         }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private String qx;
+        private String _longitude;
 
         public String longitude
         {
             get
             {
-                return qx;
+                return _longitude;
             }
             set
             {
-                qx = value;
+                _longitude = value;
             }
         }
     }

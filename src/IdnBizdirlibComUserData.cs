@@ -14,35 +14,35 @@ namespace Obsalin
         /// are not shown twice.
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private String px;
+        private String _about;
 
         public String about
         {
             get
             {
-                return px;
+                return _about;
             }
             set
             {
-                px = value;
+                _about = value;
             }
         }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private Boolean py;
+        private Boolean _anonymous;
 
         public Boolean anonymous
         {
             get
             {
-                return py;
+                return _anonymous;
             }
             set
             {
-                py = value;
+                _anonymous = value;
             }
         }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private Boolean pz;
+        private Boolean _hasPhone;
 
         /// <summary>
         /// has_phone, is_phone_visible and phone are stored independently and nothing here keeps
@@ -52,15 +52,15 @@ namespace Obsalin
         {
             get
             {
-                return pz;
+                return _hasPhone;
             }
             set
             {
-                pz = value;
+                _hasPhone = value;
             }
         }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private Int32 qa;
+        private Int32 _id;
 
         /// <summary>
         /// Profile ids are Int32 while image ids are Int64, so an image id cannot be stored here
@@ -70,15 +70,15 @@ namespace Obsalin
         {
             get
             {
-                return qa;
+                return _id;
             }
             set
             {
-                qa = value;
+                _id = value;
             }
         }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private IdnBizdirlibComUserImages[] qb;
+        private IdnBizdirlibComUserImages[] _images;
 
         /// <summary>
         /// Assigning an array stores the reference, not a copy. It may be null or empty.
@@ -87,71 +87,71 @@ namespace Obsalin
         {
             get
             {
-                return qb;
+                return _images;
             }
             set
             {
-                qb = value;
+                _images = value;
             }
         }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private Boolean qc;
+        private Boolean _isBanned;
 
         public Boolean is_banned
         {
             get
             {
-                return qc;
+                return _isBanned;
             }
             set
             {
-                qc = value;
+                _isBanned = value;
             }
         }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private Boolean qd;
+        private Boolean _isBusiness;
 
         public Boolean is_business
         {
             get
             {
-                return qd;
+                return _isBusiness;
             }
             set
             {
-                qd = value;
+                _isBusiness = value;
             }
         }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private Boolean qe;
+        private Boolean _isPhoneVisible;
 
         public Boolean is_phone_visible
         {
             get
             {
-                return qe;
+                return _isPhoneVisible;
             }
             set
             {
-                qe = value;
+                _isPhoneVisible = value;
             }
         }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private String qf;
+        private String _lang;
 
         public String Lang
         {
             get
             {
-                return qf;
+                return _lang;
             }
             set
             {
-                qf = value;
+                _lang = value;
             }
         }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private Object qg;
+        private Object _locations;
 
         /// <summary>
         /// Typed as Object, so no shape is enforced; callers must check the runtime type before
@@ -161,81 +161,81 @@ namespace Obsalin
         {
             get
             {
-                return qg;
+                return _locations;
             }
             set
             {
-                qg = value;
+                _locations = value;
             }
         }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private String qh;
+        private String _name;
 
         public String Name
         {
             get
             {
-                return qh;
+                return _name;
             }
             set
             {
-                qh = value;
+                _name = value;
             }
         }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private Boolean qi;
+        private Boolean _nameProvided;
 
         public Boolean name_provided
         {
             get
             {
-                return qi;
+                return _nameProvided;
             }
             set
             {
-                qi = value;
+                _nameProvided = value;
             }
         }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private String qj;
+        private String _phone;
 
         public String phone
         {
             get
             {
-                return qj;
+                return _phone;
             }
             set
             {
-                qj = value;
+                _phone = value;
             }
         }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private IdnBizdirlibComShowroomAddress qk;
+        private IdnBizdirlibComShowroomAddress _showroomAddress;
 
         public IdnBizdirlibComShowroomAddress showroom_address
         {
             get
             {
-                return qk;
+                return _showroomAddress;
             }
             set
             {
-                qk = value;
+                _showroomAddress = value;
             }
         }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private String ql;
+        private String _verificationStatus;
 
         public String verification_status
         {
             get
             {
-                return ql;
+                return _verificationStatus;
             }
             set
             {
-                ql = value;
+                _verificationStatus = value;
             }
         }
     }

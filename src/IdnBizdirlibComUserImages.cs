@@ -10,35 +10,35 @@ namespace Obsalin
     public class IdnBizdirlibComUserImages
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private String qm;
+        private String _externalId;
 
         public String external_id
         {
             get
             {
-                return qm;
+                return _externalId;
             }
             set
             {
-                qm = value;
+                _externalId = value;
             }
         }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private Int32 qn;
+        private Int32 _height;
 
         public Int32 height
         {
             get
             {
-                return qn;
+                return _height;
             }
             set
             {
-                qn = value;
+                _height = value;
             }
         }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private Int64 qo;
+        private Int64 _id;
 
         /// <summary>
         /// Int64, unlike the Int32 profile Id, so values above 2,147,483,647 fit here but not
@@ -48,25 +48,25 @@ namespace Obsalin
         {
             get
             {
-                return qo;
+                return _id;
             }
             set
             {
-                qo = value;
+                _id = value;
             }
         }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private String qp;
+        private String _url;
 
         public String Url
         {
             get
             {
-                return qp;
+                return _url;
             }
             set
             {
-                qp = value;
+                _url = value;
             }
         }
     }
