@@ -16,7 +16,7 @@ namespace Obsalin
         {
             // The name joins the account code and id with a fixed separator, so it is unique per
             // account.
-            return this.Account.Code + global::Module1.XorDecrypt("郝", 820482288) + this.Account.Id;
+            return this.Account.Code + Module1.XorDecrypt("郝", 820482288) + this.Account.Id;
         }
 
         public FrmTemplate PluginForm()

@@ -6,8 +6,8 @@ namespace Obsalin
         {
             Username = "";
             Password = "";
-            PhoneFormat = global::Module1.SERT("Aflgfm{ai( #>:!", 902299656);
-            FilterPhoneInitial = global::Module1.SERT("", 837669798);
+            PhoneFormat = Module1.SERT("Aflgfm{ai( #>:!", 902299656);
+            FilterPhoneInitial = Module1.SERT("", 837669798);
             IsSaveOnlyHasPhone = false;
             IntervalListMin = 1;
             IntervalListMax = 5;
@@ -15,7 +15,7 @@ namespace Obsalin
             IntervalNextPageMax = 5;
             IntervalDetailMin = 1;
             IntervalDetailMax = 5;
-            FilterUrls = global::Module1.SERT("", 932120660);
+            FilterUrls = Module1.SERT("", 932120660);
         }
     }
 }

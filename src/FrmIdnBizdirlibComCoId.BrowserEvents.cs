@@ -18,7 +18,7 @@ namespace Obsalin
                     var cookieManager = Browser.WebView.CoreWebView2.CookieManager;
                     cookieManager.DeleteAllCookies();
 
-                    var result = await Browser.WebView.CoreWebView2.ExecuteScriptAsync("");
+                    await Browser.WebView.CoreWebView2.ExecuteScriptAsync("");
 
                     await Browser.WebView.CoreWebView2.CallDevToolsProtocolMethodAsync("", "{}");
 
@@ -30,7 +30,7 @@ namespace Obsalin
             catch (Exception ex)
             {
                 AddLog(
-                    Message: "" + ex.Message,
+                    Message: ex.Message,
                     Category:""
                 );
             }
@@ -39,11 +39,11 @@ namespace Obsalin
        
 
 
-        private async void WebView2_CoreWebView2InitializationCompleted(object sender, CoreWebView2InitializationCompletedEventArgs e)
+        private void WebView2_CoreWebView2InitializationCompleted(object sender, CoreWebView2InitializationCompletedEventArgs e)
         {
             try
             {
-                Invoke(new Action(async() =>
+                Invoke(new Action(() =>
                 {
                     ShowLoading();
                 }));
@@ -52,18 +52,18 @@ namespace Obsalin
             catch (Exception ex)
             {
                 AddLog(
-                    Message: "" + ex.Message,
+                    Message: ex.Message,
                     Category:""
                 );
             }
         }
 
-        private async void WebView2_NavigationCompleted(object sender, CoreWebView2NavigationCompletedEventArgs e)
+        private void WebView2_NavigationCompleted(object sender, CoreWebView2NavigationCompletedEventArgs e)
         {
             int step = 0;
             try
             {
-                Invoke(new Action(async () =>
+                Invoke(new Action(() =>
                 {
                     try
                     {

@@ -32,9 +32,6 @@ namespace Obsalin
                     Browser.WebView.Stop();
                     await Browser.NavigateAndWaitAsync(url, 30000);
                 }
-
-                cat = null;
-                url = null;
             }
             catch (Exception ex)
             {

@@ -57,7 +57,7 @@ namespace Obsalin
                     var rowElement = await Driver.WaitForXPathAsync(hrefText);
                     if (rowElement == null)
                     {
-                        AddLog("TkO0qspEbaA/1Ur8nwtwk5c+k6QxZ0zXlHCdtszcsjb9gEpFhkrLGxrSCl8BUhW/", global::Module1.SERT("谜谻谳谺", 1535413333), true);
+                        AddLog("TkO0qspEbaA/1Ur8nwtwk5c+k6QxZ0zXlHCdtszcsjb9gEpFhkrLGxrSCl8BUhW/", Module1.SERT("谜谻谳谺", 1535413333), true);
                         StopScrape();
                         return;
                     }
@@ -65,14 +65,14 @@ namespace Obsalin
                     index = 3;
                     if (IsDevelopment)
                     {
-                        App.IsiListKode(ToolId, 201, "TR0C1DmbsLaHiDWW7kqb5/L6fILwBI3arrHfo9wA/9v/7Anyb4ICAfexj0L0fEynByNmdUYLnl8WTqPZJfPt1A==", global::Module1.SERT("좼좽좽죾죻", 1139394706));
+                        App.IsiListKode(ToolId, 201, "TR0C1DmbsLaHiDWW7kqb5/L6fILwBI3arrHfo9wA/9v/7Anyb4ICAfexj0L0fEynByNmdUYLnl8WTqPZJfPt1A==", Module1.SERT("좼좽좽죾죻", 1139394706));
                     }
                     var rowText = App.ProsesCode(ToolId, "JRhP8VZWAwhptgIfja0SghJCgB3pQeJKdzbLly7s1PDwAUjozTfalL3aDeYmK8FJ68ovjuUGTBaE6GVlNUo1qg==");
                     var rowElements = await rowElement.XPathAsync(rowText);
 
                     if (rowElements.Length == 0)
                     {
-                        AddLog("Search Results Not Found", global::Module1.SERT("渇渠渨渡", 793734734), true);
+                        AddLog("Search Results Not Found", Module1.SERT("渇渠渨渡", 793734734), true);
                         StopScrape();
                         return;
                     }
@@ -86,7 +86,7 @@ namespace Obsalin
                         await bodyElement.EvaluateFunctionAsync("function (element){ element.click(); }");
                         if (IsDevelopment)
                         {
-                            App.IsiListKode(ToolId, 201, "TR0C1DmbsLaHiDWW7kqb5/L6fILwBI3arrHfo9wA/9v/7Anyb4ICAfexj0L0fEynByNmdUYLnl8WTqPZJfPt1A==", global::Module1.SERT("㍷㍶㍶㌸", 951595865));
+                            App.IsiListKode(ToolId, 201, "TR0C1DmbsLaHiDWW7kqb5/L6fILwBI3arrHfo9wA/9v/7Anyb4ICAfexj0L0fEynByNmdUYLnl8WTqPZJfPt1A==", Module1.SERT("㍷㍶㍶㌸", 951595865));
                         }
 
                         var bodyText = App.ProsesCode(ToolId, "9DenDifSZnh81aSA+g+LMFzX2eRGU9EeEqWoPCv18NtvyKbud7+l6XPD0mF/uXpl");
@@ -102,7 +102,7 @@ namespace Obsalin
                         if (!string.IsNullOrEmpty(dataList.Name) && !string.IsNullOrEmpty(dataList.Url))
                         {
                             index = 8;
-                            var extId = dataList.Url.Split(global::Module1.SERT("\uDF88", 2142363557), StringSplitOptions.None).Last();
+                            var extId = dataList.Url.Split(Module1.SERT("\uDF88", 2142363557), StringSplitOptions.None).Last();
                             if (Session.Targets.Where(x => x.ExtId == extId).Count() == 0)
                             {
                                 Session.Targets.Add(new LeadTarget(extId, dataList.Name, dataList.Url, ToolCode, Session.SearchKeyword));
@@ -119,13 +119,13 @@ namespace Obsalin
                     index = 10;
                     if (IsDevelopment)
                     {
-                        App.IsiListKode(ToolId, 201, "TR0C1DmbsLaHiDWW7kqb5/L6fILwBI3arrHfo9wA/9v/7Anyb4ICAfexj0L0fEynByNmdUYLnl8WTqPZJfPt1A==", global::Module1.SERT("ͿͿ̥̼̳̼̱̣̣̋̐ͭͷ̷̵̢̠̱ͷ̍", 1607140176));
+                        App.IsiListKode(ToolId, 201, "TR0C1DmbsLaHiDWW7kqb5/L6fILwBI3arrHfo9wA/9v/7Anyb4ICAfexj0L0fEynByNmdUYLnl8WTqPZJfPt1A==", Module1.SERT("ͿͿ̥̼̳̼̱̣̣̋̐ͭͷ̷̵̢̠̱ͷ̍", 1607140176));
                     }
                     var rowKey = App.ProsesCode(ToolId, "Y72vCSX7xEtPSoePFxbEfbfkFYH1iIDxhd5zcBTEBs8=");
                     var cellElement = await WebView2Helper.FindElementSafe(Driver, rowKey, true);
                     if (cellElement == null)
                     {
-                        AddLog(BaseConfig<ConfigTexts>.Current.ReachedLimitList, global::Module1.SERT("\uE131\uE116\uE11E\uE117", 982638968), true);
+                        AddLog(BaseConfig<ConfigTexts>.Current.ReachedLimitList, Module1.SERT("\uE131\uE116\uE11E\uE117", 982638968), true);
                         return;
                     }
 
@@ -142,7 +142,7 @@ namespace Obsalin
                     var mappedElements = await cellElement.XPathAsync(mappedText);
                     if (mappedElements.Length == 0)
                     {
-                        AddLog(BaseConfig<ConfigTexts>.Current.ReachedLimitList, global::Module1.SERT("ዀዧዯዦ", 759370377), true);
+                        AddLog(BaseConfig<ConfigTexts>.Current.ReachedLimitList, Module1.SERT("ዀዧዯዦ", 759370377), true);
                         return;
                     }
 
@@ -160,7 +160,7 @@ namespace Obsalin
             }
             catch (Exception error)
             {
-                AddLog(string.Format("xb5I0sI2LU9BRIlJfbKN2BRxtOv5D6xuHRLRdqUiGWoeY+bvy86sGHLFERqs9q/286lFQJToEDem+/4QXaKtSg==", index, error.Message), global::Module1.SERT("廂廵廵廨廵", 5987975), true);
+                AddLog(string.Format("xb5I0sI2LU9BRIlJfbKN2BRxtOv5D6xuHRLRdqUiGWoeY+bvy86sGHLFERqs9q/286lFQJToEDem+/4QXaKtSg==", index, error.Message), Module1.SERT("廂廵廵廨廵", 5987975), true);
                 StopScrape();
             }
         }

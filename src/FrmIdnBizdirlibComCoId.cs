@@ -171,7 +171,7 @@ namespace Obsalin
             BtnProses.Enabled = false;
             AddLog("Getting details.");
 
-            var Url = $"https://id.jobstreet.co.id/id/profile";
+            var Url = "https://id.jobstreet.co.id/id/profile";
 
             if (Web.Source.ToString() != Url) Web.Source = new Uri(Url);
 
@@ -197,7 +197,7 @@ namespace Obsalin
                         WebMessage = "";
                     }
 
-                    var doc = new HtmlParser().ParseDocument((string)json);
+                    var doc = new HtmlParser().ParseDocument(json);
                     var Detail = doc.QuerySelectorAll(
                         "div.jobsearch-SerpJobCard div.slider_container, div.jobsearch-SerpJobCard div.job-tile-info");
                     if (Detail?.Length > 0)
