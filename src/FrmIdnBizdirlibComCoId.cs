@@ -87,7 +87,7 @@ namespace Obsalin
             var Cat = GetCategoryId(Category.Text);
             Activate();
 
-            var IsClosed = true;
+            var IsFirstPass = true;
 
             try
             {
@@ -105,10 +105,10 @@ namespace Obsalin
 
                     AddLog($"Getting url list from {Web.Source}");
 
-                    if (IsClosed)
+                    if (IsFirstPass)
                     {
                         if(LimitResults > 1) ShowWaitingStatus(10);
-                        IsClosed = false;
+                        IsFirstPass = false;
                     }
                     else
                     {
@@ -179,12 +179,12 @@ namespace Obsalin
             foreach (DataGridViewRow Row in Rows)
             {
                 var i = Row.Index;
-                var json = Module1.SERT(Result.DgvSource.Rows[i].Cells[myDataGridView.fDetail].Value,
+                var detailText = Module1.SERT(Result.DgvSource.Rows[i].Cells[myDataGridView.fDetail].Value,
                     Module1.KEY1);
-                AddLog($"Getting detail of ({i + 1}/{Rows.Count}) {json}");
+                AddLog($"Getting detail of ({i + 1}/{Rows.Count}) {detailText}");
                 while (true)
                 {
-                    if (json.StartsWith("http"))
+                    if (detailText.StartsWith("http"))
                     {
                         break;
                     }
@@ -197,7 +197,7 @@ namespace Obsalin
                         WebMessage = "";
                     }
 
-                    var doc = new HtmlParser().ParseDocument(json);
+                    var doc = new HtmlParser().ParseDocument(detailText);
                     var Detail = doc.QuerySelectorAll(
                         "div.jobsearch-SerpJobCard div.slider_container, div.jobsearch-SerpJobCard div.job-tile-info");
                     if (Detail?.Length > 0)
@@ -205,7 +205,7 @@ namespace Obsalin
                         break;
                     }
 
-                    json = Module1.SERT(
+                    detailText = Module1.SERT(
                         Result.DgvSource.Rows[i].Cells[myDataGridView.fDetail].Value,
                         Module1.KEY1);
                 }
