@@ -91,7 +91,7 @@ namespace Obsalin
 
             try
             {
-                var URL = $"https://www.bizdirlib.com/co.id/{Cat}";
+                var URL = $"{UrlUtama}/{Cat}";
                 if (Web.Source.ToString() != URL) Web.Source = new Uri(URL);
 
                 while (true)
