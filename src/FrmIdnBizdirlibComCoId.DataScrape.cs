@@ -11,7 +11,6 @@ namespace Obsalin
         async Task DataScrape()
         {
             int index = 0;
-            var dataList = new DataList();
             try
             {
                 Session.LastProcess = "";
@@ -91,7 +90,7 @@ namespace Obsalin
 
                         var bodyText = App.ProsesCode(ToolId, "9DenDifSZnh81aSA+g+LMFzX2eRGU9EeEqWoPCv18NtvyKbud7+l6XPD0mF/uXpl");
                         var itemElements = await bodyElement.XPathAsync(bodyText);
-                        dataList = new DataList();
+                        var dataList = new DataList();
                         if (itemElements.Length > 0)
                         {
                             dataList.Name = await itemElements[0].EvaluateFunctionAsync<string>("function (element){ return element.querySelector('a.name').innerText; }", itemElements[0]);
