@@ -35,7 +35,7 @@ namespace Obsalin
             if (!owner.Session.IsLoadImage) blocked.AddRange(ImagePatterns);
             await WebView.CoreWebView2.CallDevToolsProtocolMethodAsync("Network.enable", "{}");
             await WebView.CoreWebView2.CallDevToolsProtocolMethodAsync("Network.setBlockedURLs", JsonConvert.SerializeObject(new { urls = blocked }));
-            await NavigateAndWaitAsync(homeUrl, 30000);
+            await NavigateToAsync(homeUrl);
             await InitDriver("");
         }
 
